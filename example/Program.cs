@@ -19,6 +19,7 @@ static class Program
         {
             case "basics": Scenes.Basics(); break;
             case "sequences": Scenes.Sequences(); break;
+            case "game": Scenes.Game(); break;
             default:
                 Console.Error.WriteLine("usage: dotnet run --project example -- [game|basics|sequences]");
                 return 2;
@@ -75,8 +76,8 @@ static class Program
             if (collider != null) screen.Append(collider.enabled ? " collider on" : " collider off");
             var text = o.GetComponent<Text>();
             if (text != null && text.enabled) screen.Append($" \"{text.text}\"");
-            var renderer = o.GetComponent<Renderer>();
-            if (renderer != null) screen.Append($" offset {renderer.material.GetTextureOffset("_MainTex")}");
+            var offset = o.GetComponent<Renderer>()?.material.GetTextureOffset("_MainTex");
+            if (offset is Vector2 shift && (shift.x != 0 || shift.y != 0)) screen.Append($" offset {shift}");
             screen.Append("\x1b[K\n");
         }
         return screen.Append("\x1b[J").ToString();
