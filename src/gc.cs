@@ -384,9 +384,9 @@ public class gc : MonoBehaviour
     }
 
     public void errorPressButton(){
-        // Costs 5 to 15 energy but does not refresh the bar, so it stays stale until the next
-        // update.
+        // Costs 5 to 15 energy and refreshes the bar.
         energy-=Random.Range(5,16);
+        barraEnergyUi(energy);
     }
 
     private void enableAnimationAddEnergy(){

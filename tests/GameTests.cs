@@ -83,6 +83,7 @@ public class GameTests
         Frames.Play(1.2f);
         Press(game.getPressButton() == PressButton.Y ? "Fire1" : "Jump");
         Assert.InRange(game.getEnergy(), 85, 95);
+        Assert.Equal(game.getEnergy() / 100f, game.barraEnergy.transform.localScale.x, 3);
     }
 
     [Fact]
