@@ -35,7 +35,6 @@ public static class Scenes
     public static gc Game()
     {
         Engine.Clear();
-        Engine.view = new Vector2(8, 5);
 
         var mask = Sprite("mask", 0, 0, 16, 10);
         mask.tag = "bg-verde";

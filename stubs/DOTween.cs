@@ -16,21 +16,25 @@ namespace DG.Tweening
         static readonly List<Tween> tweens = new List<Tween>();
         static TweenPlayer player;
 
-        public static void Init(bool recycleAllByDefault = false, bool useSafeMode = true, LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly) => Play<Tween>(null);
+        public static void Init(bool recycleAllByDefault = false, bool useSafeMode = true, LogBehaviour logBehaviour = LogBehaviour.ErrorsOnly) => MakePlayer();
 
         public static Tweener To(Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration) =>
             Play(new Tweener(getter, setter, endValue, duration));
 
         public static Sequence Sequence() => Play(new Sequence());
 
+        /// <summary>Makes the behaviour that plays the tweens, again once its scene is gone.</summary>
+        static void MakePlayer()
+        {
+            if (player != null && !player.gameObject.destroyed) return;
+            tweens.Clear();
+            player = new GameObject("[DOTween]").AddComponent<TweenPlayer>();
+        }
+
         static T Play<T>(T tween) where T : Tween
         {
-            if (player == null || player.gameObject.destroyed)
-            {
-                tweens.Clear();
-                player = new GameObject("[DOTween]").AddComponent<TweenPlayer>();
-            }
-            if (tween != null) tweens.Add(tween);
+            MakePlayer();
+            tweens.Add(tween);
             return tween;
         }
 

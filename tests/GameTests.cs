@@ -208,13 +208,18 @@ public class GameTests
         return Engine.Objects.Single(o => o.name == "fio(Clone)");
     }
 
+    static void Touch(GameObject wire)
+    {
+        Player.transform.position = wire.transform.position;
+        Engine.Play(Frames.Step);
+    }
+
     [Fact]
     public void A_wire_scores_darkens_flashes_the_mask_and_leaves_the_view()
     {
         var game = Quiet();
         var wire = SpawnWire(game);
-        Player.transform.position = wire.transform.position;
-        Engine.Play(Frames.Step);
+        Touch(wire);
         Assert.InRange(Points(game), 10, 19);
         Assert.InRange(game.getEnergy(), 95, 99);
         var mask = Mask.GetComponent<SpriteRenderer>();
@@ -233,13 +238,11 @@ public class GameTests
     {
         var game = Quiet();
         var wire = SpawnWire(game);
-        Player.transform.position = wire.transform.position;
-        Engine.Play(Frames.Step);
+        Touch(wire);
         int points = Points(game), energy = game.getEnergy();
         Player.transform.position = Vector3.zero;
         Engine.Play(Frames.Step);
-        Player.transform.position = wire.transform.position;
-        Engine.Play(Frames.Step);
+        Touch(wire);
         Assert.Equal((points, energy), (Points(game), game.getEnergy()));
     }
 
