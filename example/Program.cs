@@ -47,8 +47,8 @@ static class Program
                     case ConsoleKey.Y: Input.PressButton("Jump"); break;
                 }
             }
-            foreach (var axis in new List<string>(axisPressed.Keys))
-                if (now - axisPressed[axis] > AxisHold) Input.SetAxis(axis, 0);
+            foreach (var (axis, pressedAt) in axisPressed)
+                if (now - pressedAt > AxisHold) Input.SetAxis(axis, 0);
             Engine.Play((float)(now - last));
             last = now;
             Console.Write(Screen());
