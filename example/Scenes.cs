@@ -62,13 +62,13 @@ public static class Scenes
         game.bb.transform.position = new Vector3(8.5f, -5.5f, 0);
         // Just outside the view on their own side, 1.5 units beside the player's path: their 7.8-unit
         // slide brings them near the player.
-        game.addEnergyUp = Pickup("addEnergyUp", 1.5f, 5.8f);
+        game.addEnergyUp = Pickup("addEnergyUp", 1.5f, 5.5f);
         game.addEnergyUp.AddComponent<addEnergyUp>().gainEnergy = 10;
-        game.addEnergyRight = Pickup("addEnergyRight", 8.8f, 1.5f);
+        game.addEnergyRight = Pickup("addEnergyRight", 8.5f, 1.5f);
         game.addEnergyRight.AddComponent<addEnergyRight>().gainEnergy = 10;
-        game.addEnergyDown = Pickup("addEnergyDown", -1.5f, -5.8f);
+        game.addEnergyDown = Pickup("addEnergyDown", -1.5f, -5.5f);
         game.addEnergyDown.AddComponent<addEnergyDown>().gainEnergy = 10;
-        game.addEnergyLeft = Pickup("addEnergyLeft", -8.8f, -1.5f);
+        game.addEnergyLeft = Pickup("addEnergyLeft", -8.5f, -1.5f);
         game.addEnergyLeft.AddComponent<addEnergyLeft>().gainEnergy = 10;
 
         var wire = Sprite("fio", 0, 0, 2, 0.3f);

@@ -32,24 +32,23 @@ public class addEnergyRight : MonoBehaviour
         // units per direction, tied to frame rate.
         if(gameObject.GetComponent<BoxCollider2D>().enabled && !posFinal){
             transform.position-=new Vector3(0.3f,0,0);
-            if(incrementoPos >= 25){
+            incrementoPos++;
+            if(incrementoPos >= 26){
                 posFinal = true;
                 posInicial = false;   
                 incrementoPos = 0;
             }
-
-            incrementoPos++;
         }
 
         // The retreat runs only after a full slide out, because posInicial stays true until then.
         if(!gameObject.GetComponent<BoxCollider2D>().enabled && !posInicial){
             transform.position+=new Vector3(0.3f,0,0);
-            if(incrementoPos >= 25){
+            incrementoPos++;
+            if(incrementoPos >= 26){
                 posFinal = false;
                 posInicial = true;
                 incrementoPos = 0;
             }
-            incrementoPos++;
         }
     }
 

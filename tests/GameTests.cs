@@ -180,8 +180,7 @@ public class GameTests
         Assert.Equal(1.1f, game.barraEnergy.transform.localScale.x, 3);
         Frames.Play(game.addEnergyActive + 26 * Frames.Step);
         Assert.False(pickup.GetComponent<BoxCollider2D>().enabled);
-        var back = pickup.transform.position - start;
-        Assert.True(Math.Abs(back.x) + Math.Abs(back.y) < 0.31f, $"{pickup.name} at {pickup.transform.position}");
+        Frames.Near(start, pickup.transform.position);
     }
 
     [Fact]
